@@ -40,7 +40,7 @@ public static class Engine
 		building = true;
 		scenes[name]();
 		building = false;
-		foreach (var g in objects.ToArray()) if (g.transform.parent == null && g.activeSelf) g.Enable("OnEnable");
+		foreach (var g in objects.ToArray()) if (g.transform.parent == null && g.activeSelf) g.Broadcast("OnEnable");
 	}
 
 	public static void Frame()

@@ -13,7 +13,7 @@ public class Object
 	public static T Instantiate<T>(T original) where T : Object
 	{
 		var clone = ((GameObject)(Object)original).Clone(null, original.name + "(Clone)");
-		if (clone.activeSelf && !Engine.building) clone.Enable("OnEnable");
+		if (clone.activeSelf && !Engine.building) clone.Broadcast("OnEnable");
 		return (T)(Object)clone;
 	}
 }
@@ -47,20 +47,20 @@ public class GameObject : Object
 	public void SetActive(bool value)
 	{
 		if (value == activeSelf) return;
-		if (!value && activeInHierarchy && !Engine.building) Enable("OnDisable");
+		if (!value && activeInHierarchy && !Engine.building) Broadcast("OnDisable");
 		activeSelf = value;
-		if (value && activeInHierarchy && !Engine.building) Enable("OnEnable");
+		if (value && activeInHierarchy && !Engine.building) Broadcast("OnEnable");
 	}
 
 	// Sends OnEnable (after Awake, the first time) or OnDisable to this object and its active children.
-	internal void Enable(string message)
+	internal void Broadcast(string message)
 	{
 		foreach (var b in components.OfType<MonoBehaviour>().ToArray())
 		{
 			if (!b.awoken && message == "OnEnable") { b.awoken = true; b.Call("Awake"); }
 			b.Call(message);
 		}
-		foreach (var c in transform.children.ToArray()) if (c.gameObject.activeSelf) c.gameObject.Enable(message);
+		foreach (var c in transform.children.ToArray()) if (c.gameObject.activeSelf) c.gameObject.Broadcast(message);
 	}
 
 	internal GameObject Clone(Transform parent, string cloneName)
