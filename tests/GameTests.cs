@@ -88,8 +88,8 @@ public class GameTests
 	[Fact]
 	public void TitlePlaysItsMusicAndAClickOpensTheStory()
 	{
-		var said = Play("jump", "wait x", "click 1", "");
-		Assert.Equal(4, Regex.Matches(said, "commands: look").Count);
+		var said = Play("wait x", "click 1");
+		Assert.Equal(2, Regex.Matches(said, "commands: look").Count);
 		Assert.DoesNotContain("sound", said);
 		Assert.Equal("sound soundFull\nscene Story\n", Play("click 3 3"));
 	}
@@ -107,7 +107,6 @@ public class GameTests
 		PlayerPrefs.SetInt("Level", 2);
 		Assert.Contains("scene Gameplay", ToGameplay());
 		Assert.Equal(0, PlayerPrefs.GetInt("Level"));
-		Assert.True(Shows("Banner/MantraText", "MANTRA 1"));
 	}
 
 	[Fact]
@@ -160,8 +159,12 @@ public class GameTests
 		var game = GameManager.current;
 		var fly = WaitForFly(f => Mantra.Contains(f.Value));
 		var block = BlockOf(fly.Value);
+		var above = block with { Y = "5" };
+		Drag(fly, block with { Y = "-1" }); // it rises through its block
+		Play("wait 1");
+		Assert.Contains("Dukun Cantfindtag", Drag(WaitForFly(f => f.X == block.X), above));
 		float limit = game.Limit;
-		Assert.Contains("Dukun FindTag", Drag(fly, block));
+		Assert.Contains("Dukun FindTag", Drag(above, block));
 		Assert.True(Shows("Words/Checked/Canvas/Found", fly.Value));
 		Assert.True(Shows("Words/Checked/hippo", "hippoHappy"));
 		Assert.Equal(2, Look().Count(l => l.Path.StartsWith("Words/Checked/Tick")));

@@ -59,13 +59,18 @@ public static class Engine
 					Send(b.gameObject, "OnTriggerEnter2D", a);
 				}
 			}
+		foreach (var (a, b) in touching.Except(now))
+		{
+			Send(a.gameObject, "OnTriggerExit2D", b);
+			Send(b.gameObject, "OnTriggerExit2D", a);
+		}
 		touching = now;
 
 		Input.down = Input.leftButton && !wasDown;
 		wasDown = Input.leftButton;
 		if (Input.down)
 		{
-			var hit = colliders.Where(c => c.gameObject.activeInHierarchy && Overlap(c, Input.mousePosition, new Vector2(0, 0)))
+			var hit = colliders.Where(c => Overlap(c, Input.mousePosition, new Vector2(0, 0)))
 				.OrderBy(c => c.transform.position.z).FirstOrDefault(); // the nearest to the camera
 			pressed = hit == null ? null : hit.gameObject;
 			var button = hit == null ? null : hit.GetComponent<Button>();

@@ -12,9 +12,7 @@ public class Object
 
 	public static T Instantiate<T>(T original) where T : Object
 	{
-		var clone = ((GameObject)(Object)original).Clone(null, original.name + "(Clone)");
-		if (clone.activeSelf && !Engine.building) clone.Broadcast("OnEnable");
-		return (T)(Object)clone;
+		return (T)(Object)((GameObject)(Object)original).Clone(null, original.name + "(Clone)");
 	}
 }
 
@@ -68,7 +66,6 @@ public class GameObject : Object
 		var c = new GameObject(cloneName) { tag = tag, activeSelf = activeSelf };
 		c.transform.parent = parent;
 		c.transform.localPosition = parent == null ? transform.position : transform.localPosition;
-		c.transform.localScale = transform.localScale;
 		foreach (var k in components) if (!(k is Transform)) c.components.Add(k.Copy(c));
 		foreach (var child in transform.children) child.gameObject.Clone(c.transform, child.name);
 		return c;

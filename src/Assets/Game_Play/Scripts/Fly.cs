@@ -63,8 +63,9 @@ public class Fly : MonoBehaviour {
     {
         if (GameManager.current.isPlaying == true)
         {
-            if (isFindingTag == true)
+            if (isFindingTag == true && gO.name != "Checked")
             {
+                gO.name = "Checked";
                 gO.transform.FindChild("Canvas").transform.GetChild(1).GetComponent<Text>().text = transform.tag;
                 _anim.SetTrigger("FindTag");
                 gameObject.SetActive(false);
@@ -87,10 +88,17 @@ public class Fly : MonoBehaviour {
     {
         if (coll.gameObject.tag == gameObject.tag && coll.gameObject.name != "WordFly(Clone)" && coll.gameObject.name != "Checked")
         {
-            coll.name = "Checked";
             gO = coll.gameObject;
             isFindingTag = true;
         }
 
+    }
+
+    void OnTriggerExit2D(Collider2D coll)
+    {
+        if (coll.gameObject == gO)
+        {
+            isFindingTag = false;
+        }
     }
 }
