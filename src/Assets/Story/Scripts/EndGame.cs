@@ -6,7 +6,7 @@ public class EndGame : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         SoundBaseScript.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBaseScript.Instance.soundFull);
-        StartCoroutine("nooooo");
+        StartCoroutine("QuitGame");
 	}
 	
 	// Update is called once per frame
@@ -14,7 +14,7 @@ public class EndGame : MonoBehaviour {
 	
 	}
 
-    IEnumerator nooooo()
+    IEnumerator QuitGame()
     {
         yield return new WaitForSeconds(5f);
         Application.Quit();
