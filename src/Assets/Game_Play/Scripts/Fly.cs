@@ -10,8 +10,6 @@ public class Fly : MonoBehaviour {
     public Sprite FailFace;
     public Sprite NormalFace;
     Vector2 pos;
-    Vector2 lp;
-    Vector3 transform_;
     Animator _anim;
     GameObject gO;
 

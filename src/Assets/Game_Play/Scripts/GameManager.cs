@@ -9,7 +9,6 @@ public class GameManager : MonoBehaviour
 
     public GameObject mantraword;
     public GameObject Player;
-    List<GameObject> gObjects;
     public int Score;
     public int MantraChecked;
     public float Limit;

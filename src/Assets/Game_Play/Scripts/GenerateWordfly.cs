@@ -29,7 +29,6 @@ public class GenerateWordfly : MonoBehaviour
     {
         if (GameManager.current.isPlaying == true)
         {
-            int i = 0;
             foreach (string wordMantra in GameManager.current.MantraWord)
             {
                 int c = Random.Range(1, 10);
@@ -48,8 +47,6 @@ public class GenerateWordfly : MonoBehaviour
 
                     word.SetActive(true);
 
-                    i++;
-
                 }
             }
             SummonRandomWord();
@@ -60,7 +57,6 @@ public class GenerateWordfly : MonoBehaviour
     {
         if (GameManager.current.isPlaying == true)
         {
-            int i = 0;
             foreach (string wordRandom in GameManager.current.RandomWord)
             {
                 int c = Random.Range(1, 10);
@@ -78,8 +74,6 @@ public class GenerateWordfly : MonoBehaviour
                     child.GetChild(0).transform.GetComponent<Text>().text = wordRandom;
 
                     word.SetActive(true);
-
-                    i++;
 
                 }
             }

@@ -9,8 +9,6 @@ public class ObjPool : MonoBehaviour {
     public StartupPool[] StartupPools;
     public List<GameObject> pooledObject;
 
-    private List<string> poolObject;
-
 	// Use this for initialization
     void Awake()
     {
@@ -18,7 +16,6 @@ public class ObjPool : MonoBehaviour {
     }
 
 	void Start () {
-        poolObject = new List<string>();
         pooledObject = new List<GameObject>();
 
         for (int i = 0; i < StartupPools.Length; i++)
