@@ -11,7 +11,7 @@ public class Fly : MonoBehaviour {
     public Sprite NormalFace;
     Vector2 pos;
     Animator _anim;
-    GameObject gO;
+    GameObject block;
 
     bool isFindingTag;
 
@@ -61,15 +61,15 @@ public class Fly : MonoBehaviour {
     {
         if (GameManager.current.isPlaying == true)
         {
-            if (isFindingTag == true && gO.name != "Checked")
+            if (isFindingTag == true && block.name != "Checked")
             {
-                gO.name = "Checked";
-                gO.transform.FindChild("Canvas").transform.GetChild(1).GetComponent<Text>().text = transform.tag;
+                block.name = "Checked";
+                block.transform.FindChild("Canvas").transform.GetChild(1).GetComponent<Text>().text = transform.tag;
                 _anim.SetTrigger("FindTag");
                 gameObject.SetActive(false);
-                gO.transform.FindChild("hippo").GetComponent<SpriteRenderer>().sprite = sprite;
-                gO.transform.GetChild(4).gameObject.SetActive(true);
-                gO.transform.GetChild(5).gameObject.SetActive(true);
+                block.transform.FindChild("hippo").GetComponent<SpriteRenderer>().sprite = sprite;
+                block.transform.GetChild(4).gameObject.SetActive(true);
+                block.transform.GetChild(5).gameObject.SetActive(true);
                 GameManager.current.Score = GameManager.current.Score + 234;
                 GameManager.current.MantraChecked = GameManager.current.MantraChecked + 1;
             }
@@ -86,7 +86,7 @@ public class Fly : MonoBehaviour {
     {
         if (coll.gameObject.tag == gameObject.tag && coll.gameObject.name != "WordFly(Clone)" && coll.gameObject.name != "Checked")
         {
-            gO = coll.gameObject;
+            block = coll.gameObject;
             isFindingTag = true;
         }
 
@@ -94,7 +94,7 @@ public class Fly : MonoBehaviour {
 
     void OnTriggerExit2D(Collider2D coll)
     {
-        if (coll.gameObject == gO)
+        if (coll.gameObject == block)
         {
             isFindingTag = false;
         }

@@ -21,14 +21,14 @@ public class GenerateWordblock : MonoBehaviour {
     void SummonWord()
     {
 
-        foreach (string letter in GameManager.current.MantraWord)
+        foreach (string wordMantra in GameManager.current.MantraWord)
         {
             GameObject word = ObjPool.current.GetWordBlockPooled();
-            word.transform.tag = letter;
+            word.transform.tag = wordMantra;
             word.transform.localPosition = new Vector3(transform.localPosition.x + i, 0 , 0);
 
             Transform child = word.transform.GetChild(1); //Parent Mantra Canvas
-            child.GetChild(0).transform.GetComponent<Text>().text = letter;
+            child.GetChild(0).transform.GetComponent<Text>().text = wordMantra;
             word.SetActive(true);
 
             i = i + 1;
